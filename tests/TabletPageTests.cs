@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 
 /// <summary>The site as start.sh serves it, from the first test until the last.</summary>
@@ -44,18 +45,18 @@ public class TabletPageTests : IClassFixture<Site>
     private const string Page = "/Tablet/NetNetAlliedTablet.aspx?MenuId=";
 
     /// <summary>Signs in as user U1 of vendor V9 and follows the sign-in on to the page.</summary>
-    private static HttpResponseMessage SignInAndGet(string page)
+    private static Task<HttpResponseMessage> SignInAndGet(string page)
     {
         HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
         return client.GetAsync(Site.Address + "/SignIn.aspx?UserId=U1&VendorId=V9&IsTransLevel=true&IsCipherLnkEnabled=True&ReturnUrl="
-            + Uri.EscapeDataString(page)).Result;
+            + Uri.EscapeDataString(page));
     }
 
     [Fact]
-    public void ServesThePageForTheSignedInUserMenuAndSettings()
+    public async Task ServesThePageForTheSignedInUserMenuAndSettings()
     {
-        HttpResponseMessage response = SignInAndGet(Page + "604&SubMenuId=2");
-        string html = response.Content.ReadAsStringAsync().Result;
+        HttpResponseMessage response = await SignInAndGet(Page + "604&SubMenuId=2");
+        string html = await response.Content.ReadAsStringAsync();
 
         Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         int last = html.IndexOf("<link href=\"../CSS/Tablet.css\" rel=\"stylesheet\"");
@@ -80,20 +81,20 @@ public class TabletPageTests : IClassFixture<Site>
     }
 
     [Fact]
-    public void AnotherMenuWithoutSubMenuIsNotScrolledNorCombinedAndItsQuoteIsEncoded()
+    public async Task AnotherMenuWithoutSubMenuIsNotScrolledNorCombinedAndItsQuoteIsEncoded()
     {
-        string html = SignInAndGet(Page + "60'1").Content.ReadAsStringAsync().Result;
+        string html = await (await SignInAndGet(Page + "60'1")).Content.ReadAsStringAsync();
 
         Assert.Contains("scrolling=\"no\"", html);
         Assert.Contains("ACCOUNTS_OP_LIST.includes('60\\u00271') == true  || (ACCOUNTS_PG_APPENDCODE_LIST", html);
     }
 
     [Fact]
-    public void MarkupInTheMenuIsRefused()
+    public async Task MarkupInTheMenuIsRefused()
     {
-        HttpResponseMessage response = SignInAndGet(Page + "<b>");
+        HttpResponseMessage response = await SignInAndGet(Page + "<b>");
 
         Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
-        Assert.Contains("HttpRequestValidationException", response.Content.ReadAsStringAsync().Result);
+        Assert.Contains("HttpRequestValidationException", await response.Content.ReadAsStringAsync());
     }
 }
